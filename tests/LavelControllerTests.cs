@@ -4,13 +4,19 @@ using UnityEngine;
 using Xunit;
 
 // Each test lays out a fresh scene with the example's own layout and keeps its prefs in an empty file of its own.
-public class LavelControllerTests
+public class LavelControllerTests : IDisposable
 {
 	readonly LavelController menu = Program.LoadScene();
+	readonly string prefsFile = Path.GetTempFileName();
 
 	public LavelControllerTests()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefsFile);
 	}
 
 	void Tap(string line)
