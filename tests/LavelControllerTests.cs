@@ -118,8 +118,8 @@ public class LavelControllerTests : IDisposable
 	public void OnlyAFinishedTapOnAnObjectCountsAndATouchWinsOverTheMouse()
 	{
 		menu.Start();
-		Program.Frame("click 5.5 3");
-		Input.mouseButtonUp = -1;
+		Program.Frame("");
+		Input.mousePosition = new Vector3(5.5f, 3, 0);
 		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector3(5.5f, 3, 0) } };
 		menu.Update();
 		Tap("click 100 100");
