@@ -113,74 +113,74 @@ public class LavelController : MonoBehaviour
 		// exactly.
 		if( Physics.Raycast( ray, out hitInfo )) {
 			GameObject hitObject = hitInfo.transform.gameObject;
-			string flagCards = hitObject.name;
+			string hitName = hitObject.name;
 			// Level 1 loads without checking its flag because first-run seeding always unlocks it.
-			if( flagCards == "Lavel-1")	{     
+			if( hitName == "Lavel-1")	{     
 				//ゲームレベルを設定
 				PlayerPrefs.SetInt("level_no", 0);
 				Application.LoadLevel("Lavel-1");
 			}
-			else if( flagCards == "Lavel-11")	{     
+			else if( hitName == "Lavel-11")	{     
 				PlayerPrefs.SetInt("level_no", 0);
 				Application.LoadLevel("Lavel-1");
 			}
-			else if( flagCards == "Lavel-2")	{
+			else if( hitName == "Lavel-2")	{
 				if (gameLevelStarFlag[1] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 1);
 					Application.LoadLevel("Lavel-2");
 				}
 			}
-			else if( flagCards == "Lavel-22")	{
+			else if( hitName == "Lavel-22")	{
 				if (gameLevelStarFlag[1] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 1);
 					Application.LoadLevel("Lavel-2");
 				}
 			}
-			else if( flagCards == "Lavel-3")	{
+			else if( hitName == "Lavel-3")	{
 				if (gameLevelStarFlag[2] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 2);
 					Application.LoadLevel("Lavel-3");
 				}
 			}
-			else if( flagCards == "Lavel-33")	{
+			else if( hitName == "Lavel-33")	{
 				if (gameLevelStarFlag[2] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 2);
 					Application.LoadLevel("Lavel-3");
 				}
 			}
-			else if( flagCards == "Lavel-4")	{
+			else if( hitName == "Lavel-4")	{
 				if (gameLevelStarFlag[3] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 3);
 					Application.LoadLevel("Lavel-4");
 				}
 			}
-			else if( flagCards == "Lavel-44")	{
+			else if( hitName == "Lavel-44")	{
 				if (gameLevelStarFlag[3] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 3);
 					Application.LoadLevel("Lavel-4");
 				}
 			}
-			else if( flagCards == "Lavel-5")	{
+			else if( hitName == "Lavel-5")	{
 				if (gameLevelStarFlag[4] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 4);
 					Application.LoadLevel("Lavel-5");
 				}
 			}
-			else if( flagCards == "Lavel-55")	{
+			else if( hitName == "Lavel-55")	{
 				if (gameLevelStarFlag[4] == "1") {
 					//ゲームレベルを設定
 					PlayerPrefs.SetInt("level_no", 4);
 					Application.LoadLevel("Lavel-5");
 				}
 			}
-			else if( flagCards == "Left")	{
+			else if( hitName == "Left")	{
 				//左に移動
 				if (moveCount > 0) {
 					moveCount -= 1;
@@ -188,7 +188,7 @@ public class LavelController : MonoBehaviour
 					LevelMove();
 				}
 			}
-			else if( flagCards  == "Right")	{
+			else if( hitName  == "Right")	{
 				//右に移動
 				if (moveCount < 2) {
 					moveCount += 1;
@@ -197,15 +197,15 @@ public class LavelController : MonoBehaviour
 					LevelMove();
 				}
 			}
-			else if( flagCards == "Exit")	{
+			else if( hitName == "Exit")	{
 				//ゲームを終了
 				Application.Quit();
 			}
-			else if( flagCards  == "Help")	{
+			else if( hitName  == "Help")	{
 				//ヘルプ画面を起動
 				Application.LoadLevel("Help");
 			}
-			else if( flagCards  == "Sound")	{
+			else if( hitName  == "Sound")	{
 				// The flag is re-read here and flips between 0 and 1 with its icon.
 				musicFlag = PlayerPrefs.GetInt("music");
 				if (musicFlag == 0) {
