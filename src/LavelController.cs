@@ -36,8 +36,6 @@ public class LavelController : MonoBehaviour
 			PlayerPrefs.SetString("game_level_star", "1,0,0,0,0,0,0,0,0,0");
 		}
 		
-		gameLevelStarFlag = new string[10];
-		
 		// Indexes 0 to 4 are read below, so the stored string must hold at least five
 		// comma-separated entries.
 		gameLevelStarFlag = PlayerPrefs.GetString("game_level_star").Split(',');  
