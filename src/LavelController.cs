@@ -223,18 +223,18 @@ public class LavelController : MonoBehaviour
 	{ 
 		// Only these five cards move, and each moves by the same offset.
 		levelCard = GameObject.Find("Lavel-1");
-		levelCard.gameObject.transform.position =  levelCard.gameObject.transform.position - new Vector3(moveX,0,0);
+		levelCard.transform.position =  levelCard.transform.position - new Vector3(moveX,0,0);
 		
 		levelCard = GameObject.Find("Lavel-2");
-		levelCard.gameObject.transform.position =  levelCard.gameObject.transform.position - new Vector3(moveX,0,0);
+		levelCard.transform.position =  levelCard.transform.position - new Vector3(moveX,0,0);
 		
 		levelCard = GameObject.Find("Lavel-3");
-		levelCard.gameObject.transform.position =  levelCard.gameObject.transform.position - new Vector3(moveX,0,0);
+		levelCard.transform.position =  levelCard.transform.position - new Vector3(moveX,0,0);
 		
 		levelCard = GameObject.Find("Lavel-4");
-		levelCard.gameObject.transform.position =  levelCard.gameObject.transform.position - new Vector3(moveX,0,0);
+		levelCard.transform.position =  levelCard.transform.position - new Vector3(moveX,0,0);
 		
 		levelCard = GameObject.Find("Lavel-5");
-		levelCard.gameObject.transform.position =  levelCard.gameObject.transform.position - new Vector3(moveX,0,0);
+		levelCard.transform.position =  levelCard.transform.position - new Vector3(moveX,0,0);
 	}
 }

@@ -72,7 +72,6 @@ namespace UnityEngine
 		public string name;
 		public Renderer renderer = new Renderer();
 		public Transform transform = new Transform();
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
